@@ -8,7 +8,7 @@ public class LanlalinInitScript : MonoBehaviour
     public GameObject _controller;
     public GameObject _ctr2;
 
-    private bool isNeedOpenBanner;
+    private bool isNeedOpenBanner = true;
     // Start is called before the first frame update
     void Start()
     {

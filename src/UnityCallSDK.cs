@@ -421,6 +421,7 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
     /// </summary>
     public void CloseBanner()
     {
+        U3dCallSDK(ADsID.CloseBanner);
     }
 
     public void InsertAD_01()
