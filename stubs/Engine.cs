@@ -48,7 +48,7 @@ namespace UnityEngine
             Time.deltaTime = FrameTime * Time.timeScale;
             realTime += FrameTime;
             clock += Time.deltaTime;
-            while (messages.Count > 0)
+            for (int n = messages.Count; n > 0; n--)
             {
                 var m = messages.Dequeue();
                 GameObject.Find(m[0])?.SendMessage(m[1], m[2]);
