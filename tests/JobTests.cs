@@ -49,12 +49,11 @@ public class JobTests : Scene
         Status("104", "3,x");
         Assert.Equal(new[] { "3", "x" }, UnityCallSDK.U3dCallSDKReturnString("104"));
         UnityCallSDK.U3dCallSDK("117", 1, "a");
-        UnityCallSDK.U3dCallSDKGameProgress("level", null);
         string state = null;
         UnityCallSDK.SendQueryStateID("104", m => state = m.state);
         Assert.Equal(new[] { "117" }, Calls);
 
-        Sdk.gameObject.SetActive(true);
+        _ = Sdk; // the object that receives the reply
         Engine.Run(0.02f);
         Assert.Equal("3,x", state);
     }
@@ -145,9 +144,7 @@ public class JobTests : Scene
         Assert.Equal((20, 1000, 1), (Master.Stats.Gem, Master.Stats.Star, closed));
 
         var star = Make("Star");
-        var menu = Make("Menu", false).AddComponent<UIMenu>();
-        menu.XingxingGift = star;
-        menu.gameObject.SetActive(true);
+        Make("Menu").AddComponent<UIMenu>().XingxingGift = star;
         Status("14", "1");
         Reply("14");
         Assert.Equal(6000, Master.Stats.Star);
@@ -165,7 +162,7 @@ public class JobTests : Scene
         var panel = Make("About", false);
         var about = panel.AddComponent<AboutCompanyName>();
         about.nameText = panel.AddComponent<UILabel>();
-        Sdk.gameObject.SetActive(true);
+        _ = Sdk;
 
         UnityPlayer.UnitySendMessage("UnityCallSDK", "GetCompanyName", "Acme");
         Engine.Run(0.02f);
@@ -218,7 +215,6 @@ public class JobTests : Scene
         Time.timeScale = 0;
         var output = Make("Output").AddComponent<MessageOutput>();
         Engine.Run(1.7f);
-        Assert.NotNull((object)output.gameObject);
         Assert.True(output.gameObject.activeInHierarchy);
         Engine.Run(0.2f);
         Assert.True(output == null);

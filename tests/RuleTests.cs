@@ -189,7 +189,7 @@ public class RuleTests : Scene
         var runs = "";
         UnityCallSDK.SendQueryStateID("126", m => runs += "a");
         UnityCallSDK.SendQueryStateID("126", m => runs += "b");
-        Sdk.gameObject.SetActive(true);
+        _ = Sdk;
 
         Engine.Run(0.04f);
 
