@@ -21,7 +21,6 @@ public abstract class Scene
         Master.Stats = new Stats();
         Master.Gameplay = new Gameplay();
         Master.UIMenu = null;
-        Time.timeScale = 1;
     }
 
     protected static UnityCallSDK Sdk => Singleton<UnityCallSDK>.Instance;
