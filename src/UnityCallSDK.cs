@@ -768,9 +768,10 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
                     Time.timeScale = 1.0f;
 
 
-                    // The gift and video callbacks in these cases are invoked without a null
+                    // The gift and video callbacks in the cases below are invoked without a null
                     // check, so a reply that arrives before the matching request throws.
-                    DoubleSpeedFunc();
+                    if (DoubleSpeedFunc != null)
+                        DoubleSpeedFunc();
                     break;
                 case "6":
                 case "7":

@@ -133,6 +133,9 @@ public class JobTests : Scene
         Assert.Equal(11111, runs);
         Assert.Equal((0, 7), enemy);
         Assert.Equal((3, 1), exp);
+
+        Sdk.GetDoubleSpeed();
+        Sdk.SDKCallU3D("5");
     }
 
     [Fact]
