@@ -23,6 +23,7 @@ public class NewBannerStyle : MonoBehaviour
 
     private bool startReOpen = false;
     private float count60time = 0;
+    private bool reOpenOnEnable = false;
 
     void Func1() {
         Debug.Log("此处方法执行 aaaa");
@@ -38,6 +39,8 @@ public class NewBannerStyle : MonoBehaviour
 
     void OnEnable()
     {
+        // A 60 second wait that OnDisable cancelled goes on from where it stopped.
+        startReOpen = reOpenOnEnable;
     }
 
     public void ForUnityCallSDK() {
@@ -95,7 +98,7 @@ public class NewBannerStyle : MonoBehaviour
                 startReOpen = false;
                 //重新开始 另 banner 30秒重复发
                 count30time = 0.0f;
-                startRepeatSend = true;
+                startRepeatSend = repeatTime != 0;
                 // Sends at once when the pause ends instead of waiting a full repeat period.
                 RepeatSendId();
             }
@@ -208,6 +211,7 @@ public class NewBannerStyle : MonoBehaviour
         if (gameObject != null)
         {
             CancelInvoke("ReOpenBanner");
+            startReOpen = false;
         }
     }
 
@@ -217,6 +221,7 @@ public class NewBannerStyle : MonoBehaviour
             return;
 
         onActive = false;
+        reOpenOnEnable = startReOpen;
         CancleRepeatSend();
         CloseReOpenBanner();
     }

@@ -86,6 +86,23 @@ public class RuleTests : Scene
         Assert.Equal(2, Calls.Length);
         Engine.Run(31);
         Assert.Equal(3, Calls.Length);
+
+        Reply("150");
+        Sdk.cancleReactiveBanner();
+        Engine.Run(62);
+        Assert.Equal(3, Calls.Length);
+    }
+
+    [Fact]
+    public void BannerRotation_ZeroIntervalSendsOnceWhenThePauseEnds()
+    {
+        Status("104", "1");
+        U3dPlugin.TimeInterval = "0";
+        Sdk.gameObject.AddComponent<NewBannerStyle>().ForUnityCallSDK();
+        Engine.Run(1.1f);
+        Reply("150");
+        Engine.Run(62);
+        Assert.Equal(new[] { "104", "104" }, Calls);
     }
 
     [Fact]
