@@ -18,14 +18,14 @@ public class NewBannerStyle : MonoBehaviour
 
     private float closeRebackTime = 60;
 
-    private float count30time = 0;
+    private float countRepeatTime = 0;
     private bool startRepeatSend = false;
 
     private bool startReOpen = false;
     private float count60time = 0;
     private bool reOpenOnEnable = false;
 
-    void Func1() {
+    void InitBanner() {
         Debug.Log("此处方法执行 aaaa");
         if (!isUnityCallSDK)
            return;
@@ -46,8 +46,8 @@ public class NewBannerStyle : MonoBehaviour
     public void ForUnityCallSDK() {
         isUnityCallSDK = true;
         onActive = true;
-        // Forces normal speed so the WaitForSeconds in DelayExeFunc is not held up by a paused
-        // timeScale.
+        // Forces normal speed so the WaitForSeconds in DelayStartRepeatSend is not held up by a
+        // paused timeScale.
         Time.timeScale = 1;
     }
 
@@ -63,7 +63,7 @@ public class NewBannerStyle : MonoBehaviour
             // does it once.
             if (restoreTime > 0.6f)
             {
-                Func1();
+                InitBanner();
                 onActive = false;
                 restoreTime = 0;
             }
@@ -77,14 +77,14 @@ public class NewBannerStyle : MonoBehaviour
         if (startRepeatSend)
         {
             // Timed with unscaled time, so resends keep going while the game is paused.
-            if (count30time > repeatTime)
+            if (countRepeatTime > repeatTime)
             {
-                count30time = 0;
+                countRepeatTime = 0;
                 RepeatSendId();
             }
             else
             {
-                count30time += Time.unscaledDeltaTime;
+                countRepeatTime += Time.unscaledDeltaTime;
             }
 
         }
@@ -97,7 +97,7 @@ public class NewBannerStyle : MonoBehaviour
                 count60time = 0.0f;
                 startReOpen = false;
                 //重新开始 另 banner 30秒重复发
-                count30time = 0.0f;
+                countRepeatTime = 0.0f;
                 startRepeatSend = repeatTime != 0;
                 // Sends at once when the pause ends instead of waiting a full repeat period.
                 RepeatSendId();
@@ -116,33 +116,33 @@ public class NewBannerStyle : MonoBehaviour
 
         Debug.Log("打开了 Banner  : 第一次初始化");
 
-        UnityCallSDK.SendQueryStateID(ADsID.OpenBanner,(_a) => {
-            string state = _a.state;
+        UnityCallSDK.SendQueryStateID(ADsID.OpenBanner,(_message) => {
+            string state = _message.state;
             // States "1" and "3" mean the banner may be shown; the interval from this reply sets
             // the repeat period.
             if (state == "1" || state == "3")
             {
-                GetTimes(_a.timeInterval);
+                SetRepeatTime(_message.timeInterval);
                 UnityCallSDK.U3dCallSDK(ADsID.OpenBanner);
             }
         });
 
-        UnityCallSDK.SendQueryStateID(ADsID.OpenBanner_01, (_a) => {
-            string state = _a.state;
+        UnityCallSDK.SendQueryStateID(ADsID.OpenBanner_01, (_message) => {
+            string state = _message.state;
             if (state == "1" || state == "3")
             {
-                GetTimes(_a.timeInterval);
+                SetRepeatTime(_message.timeInterval);
                 UnityCallSDK.U3dCallSDK(ADsID.OpenBanner_01);
             }
         });
        
         // Repeating starts 0.4 seconds of scaled time after the first send; a repeat period of 0
         // turns it off.
-        StartCoroutine(DelayExeFunc());
+        StartCoroutine(DelayStartRepeatSend());
     }
 
 
-    private IEnumerator DelayExeFunc()
+    private IEnumerator DelayStartRepeatSend()
     {
         yield return new WaitForSeconds(0.4f);
 
@@ -160,16 +160,16 @@ public class NewBannerStyle : MonoBehaviour
             return;
 
         Debug.Log("重复 打开了 Banner  " + gameObject.name);
-        UnityCallSDK.SendQueryStateID(ADsID.OpenBanner, (_a) => {
-            string state = _a.state;
+        UnityCallSDK.SendQueryStateID(ADsID.OpenBanner, (_message) => {
+            string state = _message.state;
             if (state == "1" || state == "3")
             {
                 UnityCallSDK.U3dCallSDK(ADsID.OpenBanner);
             }
         });
 
-        UnityCallSDK.SendQueryStateID(ADsID.OpenBanner_01, (_a) => {
-            string state = _a.state;
+        UnityCallSDK.SendQueryStateID(ADsID.OpenBanner_01, (_message) => {
+            string state = _message.state;
             if (state == "1" || state == "3")
             {
                 UnityCallSDK.U3dCallSDK(ADsID.OpenBanner_01);
@@ -197,7 +197,7 @@ public class NewBannerStyle : MonoBehaviour
         // Stops resending and starts the 60 second wait; calling it again restarts that wait from
         // zero.
         startRepeatSend = false;
-        count30time = 0;
+        countRepeatTime = 0;
 
         startReOpen = true;
         count60time = 0.0f;
@@ -226,15 +226,15 @@ public class NewBannerStyle : MonoBehaviour
         CloseReOpenBanner();
     }
 
-    private void GetTimes(string _arrStr)
+    private void SetRepeatTime(string _timeInterval)
     {
         if (!isUnityCallSDK)
             return;
 
         // A readable interval such as "45" gives a 45 second repeat; empty or unreadable text
         // falls back to 30.
-        if(float.TryParse(_arrStr,out repeatTime)) {
-            repeatTime = float.Parse(_arrStr);
+        if(float.TryParse(_timeInterval,out repeatTime)) {
+            repeatTime = float.Parse(_timeInterval);
         } else {
             repeatTime = 30;
         }
