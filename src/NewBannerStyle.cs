@@ -91,8 +91,7 @@ public class NewBannerStyle : MonoBehaviour
 
         if (startReOpen)
         {
-            // This uses a fixed 60 rather than closeRebackTime.
-            if (count60time > 60)
+            if (count60time > closeRebackTime)
             {
                 count60time = 0.0f;
                 startReOpen = false;

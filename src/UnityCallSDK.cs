@@ -842,9 +842,8 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
                     break;
 
                 case "115":
-                    // When the last outgoing call was "105" (InsertAD_07), the current time scale
-                    // is kept.
-                    if (record != "105")
+                    // When the last outgoing call was InsertAD_07, the current time scale is kept.
+                    if (record != ADsID.InsertAD_07)
                     {
 
                         Time.timeScale = 1;
@@ -854,7 +853,7 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
 
                     break;
                 case "102":
-                    if (record != "105")
+                    if (record != ADsID.InsertAD_07)
                     {
                         Time.timeScale = 1;
                     }
