@@ -57,8 +57,7 @@ public class LanlalinInitScript : MonoBehaviour
         if (isNeedOpenBanner)
         {
             Debug.Log("my专属log----------有banner初始化banner");
-            NewBannerStyle ss = Singleton<UnityCallSDK>.Instance.gameObject.AddComponent<NewBannerStyle>();
-            ss.ForUnityCallSDK();
+            Singleton<UnityCallSDK>.Instance.gameObject.AddComponent<NewBannerStyle>().ForUnityCallSDK();
         }
         else
         {

@@ -9,10 +9,8 @@ public class NewAddTelCtr : MonoBehaviour
     {
         // Checked on every enable: switch "100" shows the support button and switch "902" the
         // extra button, both only on "1".
-        string str = UnityCallSDK.U3dCallSDKReturnString("100")[0];
-        _tel.SetActive(str == "1");
-        str = UnityCallSDK.U3dCallSDKReturnString("902")[0];
-        _more.SetActive(str == "1");
+        _tel.SetActive(UnityCallSDK.U3dCallSDKReturnString("100")[0] == "1");
+        _more.SetActive(UnityCallSDK.U3dCallSDKReturnString("902")[0] == "1");
     }
 
     void Start()
