@@ -5,9 +5,9 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The rules and branches that the jobs rest on.
+/// The rules and branches that the features in FeatureTests rest on.
 /// </summary>
-public class RuleTests : Scene
+public class BranchTests : Scene
 {
     [Fact]
     public void Start_LaterLaunchShowsTheUiAtOnceAndABannerSwitchAddsTheRotator()

@@ -7,9 +7,9 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// One test a job of shared/JOBS.md, through the scripts as the scene and the SDK join them.
+/// One test for each thing the scripts do, through them as the scene and the SDK join them.
 /// </summary>
-public class JobTests : Scene
+public class FeatureTests : Scene
 {
     [Fact]
     public void Start_FirstLaunchShowsTheUiAfterTheLoadingTime()
